@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class LaserHealth : MonoBehaviour  {
+public class LaserHealth : MonoBehaviour, CanTakeDamage  {
 
 	public int CurrentHealth;
 	public int PointsWhenDestroyed;
