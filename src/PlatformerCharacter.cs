@@ -217,7 +217,7 @@ public class PlatformerCharacter : MonoBehaviour
 
         foreach (Collider2D col in GetComponents<Collider2D>())
         {
-            col.enabled = false;
+            col.enabled = true;
         }
 
         transform.position = spawnPoint.position;
