@@ -24,7 +24,7 @@ public class LTDescr
 	internal bool Advance(float deltaTime)
 	{
 		elapsed += deltaTime;
-		float t = time > 0 ? Mathf.Clamp01(elapsed / time) : 1f;
+		float t = elapsed >= time - 1e-4f ? 1f : elapsed / time;
 		apply(from + (to - from) * Ease(t));
 		if (t < 1f) return true;
 		if (!m_PingPong) return false;
