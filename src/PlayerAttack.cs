@@ -47,7 +47,7 @@ public class PlayerAttack : MonoBehaviour
 			foreach (Collider2D hit in Physics2D.OverlapCircleAll(reachCentre, SwordReach / 2, HitLayers))
 			{
 				CanTakeDamage target = hit.GetComponent<CanTakeDamage>();
-				if (target != null && hit.gameObject != gameObject)
+				if (target != null)
 					target.TakeDamage(SwordDamage, gameObject);
 			}
 			break;

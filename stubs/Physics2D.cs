@@ -60,9 +60,7 @@ namespace UnityEngine
 	public struct RaycastHit2D
 	{
 		public Collider2D collider { get; internal set; }
-		public Vector2 point { get; internal set; }
 		public float distance { get; internal set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
@@ -160,7 +158,7 @@ namespace UnityEngine
 				if (!Slab(origin.x, d.x, box.min.x, box.max.x, ref near, ref far) || !Slab(origin.y, d.y, box.min.y, box.max.y, ref near, ref far))
 					continue;
 				if (best.collider == null || near < best.distance)
-					best = new RaycastHit2D { collider = c, distance = near, point = origin + d * near };
+					best = new RaycastHit2D { collider = c, distance = near };
 			}
 			return best;
 		}

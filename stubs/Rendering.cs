@@ -9,7 +9,7 @@ namespace UnityEngine
 	{
 		Material m_Material;
 
-		public Material material { get { return m_Material ?? (m_Material = new Material("Sprites/Default")); } set { m_Material = value; } }
+		public Material material { get { return m_Material ?? (m_Material = new Material("Sprites/Default")); } }
 	}
 
 	public class SpriteRenderer : Renderer { }
