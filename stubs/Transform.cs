@@ -1,5 +1,6 @@
-// Stand-in for the engine's Transform and RectTransform: a plain hierarchy where localPosition is
-// relative to the parent's position, with rotation, scale and the UI rectangle kept as values.
+// Stand-in for the engine's Transform and RectTransform: a plain hierarchy where localPosition is in
+// the parent's space (a child's position is parent.TransformPoint(localPosition), so a flipped or
+// turned parent mirrors or turns it), with rotation, scale and the UI rectangle kept as values.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -21,8 +22,18 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get { return m_Parent == null ? m_LocalPosition : m_Parent.position + m_LocalPosition; }
-			set { m_LocalPosition = m_Parent == null ? value : value - m_Parent.position; }
+			get { return m_Parent == null ? m_LocalPosition : m_Parent.TransformPoint(m_LocalPosition); }
+			set
+			{
+				if (m_Parent == null) { m_LocalPosition = value; return; }
+				Quaternion turn = m_Parent.rotation;
+				Vector3 local = new Quaternion(-turn.x, -turn.y, -turn.z, turn.w) * (value - m_Parent.position);
+				Vector3 scale = m_Parent.lossyScale;
+				m_LocalPosition = new Vector3(
+					scale.x == 0 ? m_LocalPosition.x : local.x / scale.x,
+					scale.y == 0 ? m_LocalPosition.y : local.y / scale.y,
+					scale.z == 0 ? m_LocalPosition.z : local.z / scale.z);
+			}
 		}
 
 		public Transform parent { get { return m_Parent; } set { SetParent(value); } }

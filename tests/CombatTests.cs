@@ -191,7 +191,7 @@ public class CombatTests : Frame
 		Scene.Box("Cage", Vector3.zero, Vector2.zero, true).AddComponent<SpriteRenderer>().enabled = false;
 		GameObject bullet = Scene.Box("BossBullet", Vector3.zero, new Vector2(0.3f, 0.3f), true);
 		bullet.AddComponent<Rigidbody2D>().gravityScale = 0;
-		bullet.AddComponent<FinalEnemyBullet>();
+		bullet.AddComponent<FinalEnemyBullet>().DestroyEffect = new GameObject("Puff");
 		bullet.SetActive(false);
 		GameObject go = Scene.Box("Boss", new Vector3(5, 0), new Vector2(1, 2), true);
 		go.AddComponent<Rigidbody2D>().gravityScale = 0;
@@ -200,16 +200,18 @@ public class CombatTests : Frame
 		FinalEnemy boss = go.AddComponent<FinalEnemy>();
 		boss.CurrentHealth = 100;
 		boss.Projectile = bullet;
-		boss.GunPoint = Scene.Child(go, "GunPoint", new Vector3(0, 0)).gameObject;
-		boss.LeftPos = Scene.Box("Left", new Vector3(0.8f, 0), Vector2.zero, true);
-		boss.RightPos = Scene.Box("Right", new Vector3(7, 0), Vector2.zero, true);
+		boss.GunPoint = Scene.Child(go, "GunPoint", new Vector3(0.8f, 0)).gameObject;
+		boss.LeftPos = new GameObject("Left");
+		boss.LeftPos.transform.position = new Vector3(0.8f, 0);
+		boss.RightPos = new GameObject("Right");
+		boss.RightPos.transform.position = new Vector3(7, 0);
 		boss.MoveSpeed = 5;
 		boss.BulletSpeed = 500;
 		EngineLoop.Frames(36);
 
 		Assert.True(go.transform.position.x < 7 && go.transform.localScale.x < 0);
 		Assert.True(go.GetComponent<Animator>().GetBool("launcherAttack"));
-		Assert.NotNull(GameObject.Find("BossBullet(Clone)"));
+		Assert.True(GameObject.Find("BossBullet(Clone)").transform.position.x < go.transform.position.x - 0.7f);
 		EngineLoop.Frames(30);
 		Assert.Equal(90, Hero.Health);
 		Assert.Null(GameObject.Find("BossBullet(Clone)"));
