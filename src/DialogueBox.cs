@@ -11,8 +11,11 @@ public class DialogueBox : MonoBehaviour
 	public Text DialogueText;
 	public GameObject ButtonA;
 
+	Color _backgroundColor;
+
 	public void ChangeColor(Color backgroundColor, Color textColor)
 	{
+		_backgroundColor = backgroundColor;
 		TextPanel.color = backgroundColor;
 		TextPanelArrowDown.color = backgroundColor;
 		DialogueText.color = textColor;
@@ -30,7 +33,7 @@ public class DialogueBox : MonoBehaviour
 
 	public void FadeIn(float duration)
 	{
-		Fade(duration, 1f);
+		Fade(duration, _backgroundColor.a);
 	}
 
 	public void FadeOut(float duration)

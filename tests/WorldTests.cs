@@ -118,7 +118,7 @@ public class WorldTests : Frame
 		zone.Dialogue = lines;
 		zone.ButtonHandled = buttonHandled;
 		zone.MessageDuration = 1;
-		zone.TextBackgroundColor = Color.red;
+		zone.TextBackgroundColor = new Color(1, 0, 0, 0.6f);
 		EngineLoop.Frame();
 		return zone;
 	}
@@ -134,11 +134,13 @@ public class WorldTests : Frame
 	{
 		Zone(false, "Hello", "Bye");
 		Assert.Equal("Hello", Box().DialogueText.text);
-		Assert.Equal(Color.red, Box().TextPanel.color);
+		Assert.Equal(new Color(1, 0, 0, 0.6f), Box().TextPanel.color);
 		Assert.Equal(new Vector3(0, 1), Box().transform.position);
 		EngineLoop.Frames(65);
 		Assert.Equal("Bye", Box().DialogueText.text);
-		EngineLoop.Frames(60);
+		EngineLoop.Frames(15);
+		Assert.Equal(0.6f, Box().TextPanel.color.a, 3);
+		EngineLoop.Frames(45);
 		Assert.Null(Box());
 		EngineLoop.Frames(100);
 		Assert.Equal("Hello", Box().DialogueText.text);
