@@ -63,8 +63,10 @@ public class GUIManager : MonoBehaviour {
 		{
 			GM = GameObject.FindGameObjectWithTag("Manager").GetComponent<GameManager>(); //find gamemanager in the scene and store a reference to it.
 		}
-		if (Input.GetKeyDown (KeyCode.Escape))
+		if (Input.GetKeyDown (KeyCode.Escape)) {
+			Time.timeScale = 1f;
 			Application.LoadLevel("LevelSelection");
+		}
 	}
 
 	// sets the active state of the HUD and of the points display.

@@ -77,10 +77,12 @@ public class HudTests : Frame
 		Assert.Equal(1f, Time.timeScale);
 
 		LevelNamed("3");
-		EngineLoop.Frame();
+		Gui.SetPause();
+		EngineLoop.Frames(16);
 		Input.SetKey(KeyCode.Escape, true);
 		EngineLoop.Frame();
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
