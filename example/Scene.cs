@@ -63,7 +63,10 @@ public static class Scene
 		character.m_GroundCheck_Right = Child(hero, "GroundCheckRight", new Vector3(0.4f, -1));
 		Set(character, "m_WhatIsGround", (LayerMask)(1 << Ground));
 		hero.AddComponent<Platformer2DUserControl>();
-		hero.AddComponent<PlayerAttack>().HitLayers = 1 << Enemies;
+		PlayerAttack attack = hero.AddComponent<PlayerAttack>();
+		attack.HitLayers = 1 << Enemies;
+		attack.Launcher = Child(hero, "Launcher", Vector3.zero).gameObject;
+		attack.Launcher.tag = "Launcher";
 		hero.SetActive(true);
 		return character;
 	}

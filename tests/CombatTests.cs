@@ -84,7 +84,6 @@ public class CombatTests : Frame
 		laser.DestroyEffect = new GameObject("Sparks");
 		laser.DestroyEffect.SetActive(false);
 		PlayerAttack attack = Hero.GetComponent<PlayerAttack>();
-		attack.Launcher = new GameObject("Launcher") { tag = "Launcher" };
 		EngineLoop.Frame();
 
 		attack.activeAttack = PlayerAttack.ActiveAttack.Gun;
