@@ -112,7 +112,7 @@ public class CombatTests : Frame
 		turret.Destination.position = new Vector3(-2, 0);
 		EngineLoop.Frames(52);
 		GameObject shot = GameObject.Find("Bullet(Clone)");
-		Assert.NotNull(shot);
+		Assert.InRange(shot.transform.position.x, 1.5f, 2f);
 		EngineLoop.Frames(40);
 		Assert.Equal(90, Hero.Health);
 		Assert.True(shot == null);
