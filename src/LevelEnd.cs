@@ -10,7 +10,6 @@ public class LevelEnd : MonoBehaviour {
 
         // Update is called once per frame
         void Update () {
-		AdManager._instance.LoadAndHideIntestitial();
         }
 
         void OnTriggerEnter2D (Collider2D other) {

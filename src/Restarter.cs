@@ -9,7 +9,6 @@ public class Restarter : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		AdManager._instance.LoadAndHideIntestitial();
 	}
 
 

@@ -169,5 +169,7 @@ public class HeroTests : Frame
 		Assert.Equal(0f, Hero.transform.position.y, 1);
 		Assert.True(GameObject.FindGameObjectWithTag("Manager").GetComponent<GameManager>().CanMove);
 		Assert.Equal(shown + 1, AdmobAd.Instance().InterstitialShown);
+		// No hidden reload follows, which would take the shown ad off the screen.
+		Assert.False(AdmobAd.Instance().InterstitialLoaded);
 	}
 }

@@ -109,6 +109,7 @@ public class HudTests : Frame
 		Assert.Equal(shown + 1, AdmobAd.Instance().InterstitialShown);
 		EngineLoop.Frames(50);
 		Assert.Equal(1f, Gui.Fader.color.a);
+		Assert.False(AdmobAd.Instance().InterstitialLoaded);
 
 		Gui.NextButton();
 		EngineLoop.Frame();
