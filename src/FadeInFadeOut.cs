@@ -66,6 +66,7 @@ public class FadeInFadeOut : MonoBehaviour {
 			yield return new WaitForSeconds(0.1f);
 		}
 		StartCoroutine (CorgiTools.FadeImage (Fader, duration, new Color(0f, 0f, 0f, 1f)));
+		yield return new WaitForSeconds(duration);
 		Application.LoadLevel ("MainMenu");
 	}
 

@@ -52,7 +52,9 @@ public class MovementScript1 : MonoBehaviour
 	public void OnCollisionExit2D(Collision2D other)
 
 	{
-		// Any colliding object that leaves is unparented, not only the hero.
-		other.transform.parent = null;
+		// A colliding object that leaves is unparented, hero or not, while this platform is its
+		// parent; one that another platform carries by now stays on that one.
+		if (other.transform.parent == this.transform)
+			other.transform.parent = null;
 	}
 }

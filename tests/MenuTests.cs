@@ -31,6 +31,7 @@ public class MenuTests : Frame
 		Assert.Equal("T", intro.EnemyDialogue.text);
 		EngineLoop.Frames(129);
 		Assert.Equal("The journey of Revenge....", intro.EnemyDialogue.text);
+		EngineLoop.Frames(50);
 		Assert.Equal("", Application.loadedLevelName);
 		EngineLoop.Frame();
 		Assert.Equal("MainMenu", Application.loadedLevelName);
