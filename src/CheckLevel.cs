@@ -43,7 +43,7 @@ public class CheckLevel : MonoBehaviour {
         }
 
         // For example, i = 5 with 10 levels sets the scrollbar to 0.5.
-        scrollbar.value = (float) i/ (float)Levels.Count;
+        scrollbar.value = (float) i/ Levels.Count;
 	}
 	
 	// Update is called once per frame

@@ -36,7 +36,7 @@ public class EnemyGunShoot : MonoBehaviour, CanTakeDamage {
             return;
         
         _nextShotInSeconds = FireRate;
-        PathedProjectile projectile = (PathedProjectile)Instantiate(Projectile, transform.position, transform.rotation);
+        PathedProjectile projectile = Instantiate(Projectile, transform.position, transform.rotation);
         projectile.Initialize(Destination, Speed);
     }
 

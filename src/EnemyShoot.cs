@@ -56,7 +56,7 @@ public class EnemyShoot : MonoBehaviour, CanTakeDamage {
 
         _nextShotInSeconds = FireRate;
         // The spawn offset (-0.4, 0.7) is fixed and does not change with facing.
-        PathedProjectile projectile = (PathedProjectile)Instantiate(Projectile, new Vector2(transform.position.x - 0.4f, transform.position.y + 0.7f), transform.rotation);
+        PathedProjectile projectile = Instantiate(Projectile, new Vector2(transform.position.x - 0.4f, transform.position.y + 0.7f), transform.rotation);
         projectile.Initialize(Destination, Speed);
 
         // The Shoot trigger is set only on frames when a projectile is spawned.

@@ -89,7 +89,7 @@ public class FinalEnemy : MonoBehaviour, CanTakeDamage {
 
 	void Shoot()
 	{
-		GameObject bullet = Instantiate (Projectile, GunPoint.transform.position, GunPoint.transform.rotation) as GameObject; 
+		GameObject bullet = Instantiate (Projectile, GunPoint.transform.position, GunPoint.transform.rotation); 
 		// transform.right ignores the negative localScale set by flip(), so facingRight picks the
 		// force's sign.
 		if (facingRight) {

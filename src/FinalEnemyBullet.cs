@@ -29,7 +29,7 @@ public class FinalEnemyBullet : MonoBehaviour {
 
 			// Other triggers remove the bullet only when a DestroyEffect is assigned.
 			if (DestroyEffect != null) { //destroy animation
-				GameObject effect = Instantiate (DestroyEffect, transform.position, transform.rotation) as GameObject; 
+				GameObject effect = Instantiate (DestroyEffect, transform.position, transform.rotation); 
 				effect.transform.localScale = transform.localScale;
 				Destroy (gameObject);
 

@@ -23,7 +23,7 @@ public class LaserHealth : MonoBehaviour, CanTakeDamage  {
 	private void DestroyObject()
 	{
 		if (DestroyEffect != null) { //destroy animation
-			GameObject effect = Instantiate (DestroyEffect, transform.position, transform.rotation) as GameObject; 
+			GameObject effect = Instantiate (DestroyEffect, transform.position, transform.rotation); 
 			effect.transform.localScale = transform.localScale;
 		}
 	 
