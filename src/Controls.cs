@@ -49,7 +49,7 @@ public class Controls : MonoBehaviour {
 			if (player.activeAttack == PlayerAttack.ActiveAttack.Sword) 
 			{
 				SwordButton.GetComponent<RectTransform>().localScale = Vector3.zero;
-				LeanTween.scale(SwordButton.GetComponent<RectTransform>(), new Vector3(1f,1f,1f), 0.5f).setEase(LeanTweenType.easeOutBack);
+				LeanTween.scale(SwordButton.GetComponent<RectTransform>(), Vector3.one, 0.5f).setEase(LeanTweenType.easeOutBack);
 			} 
 			else 
 			{
@@ -77,7 +77,7 @@ public class Controls : MonoBehaviour {
 			if (player.activeAttack == PlayerAttack.ActiveAttack.Gun) 
 			{
 				GunButton.GetComponent<RectTransform>().localScale = Vector3.zero;
-				LeanTween.scale(GunButton.GetComponent<RectTransform>(), new Vector3(1f,1f,1f), 0.5f).setEase(LeanTweenType.easeOutBack);
+				LeanTween.scale(GunButton.GetComponent<RectTransform>(), Vector3.one, 0.5f).setEase(LeanTweenType.easeOutBack);
 			} 
 			else 
 			{
@@ -101,7 +101,7 @@ public class Controls : MonoBehaviour {
 			if (player.activeAttack == PlayerAttack.ActiveAttack.Bomb) 
 			{
 				BombButton.GetComponent<RectTransform>().localScale = Vector3.zero;
-				LeanTween.scale(BombButton.GetComponent<RectTransform>(), new Vector3(1f,1f,1f), 0.5f).setEase(LeanTweenType.easeOutBack);
+				LeanTween.scale(BombButton.GetComponent<RectTransform>(), Vector3.one, 0.5f).setEase(LeanTweenType.easeOutBack);
 			} 
 			else 
 			{
@@ -132,7 +132,7 @@ public class Controls : MonoBehaviour {
 		obj2.SetActive (true);
 		
 		obj2.GetComponent<RectTransform>().localScale = Vector3.zero;
-		LeanTween.scale(obj2.GetComponent<RectTransform>(), new Vector3(1f,1f,1f), 0.5f).setEase(LeanTweenType.easeOutBack);
+		LeanTween.scale(obj2.GetComponent<RectTransform>(), Vector3.one, 0.5f).setEase(LeanTweenType.easeOutBack);
 	}
 
 	/// <summary>

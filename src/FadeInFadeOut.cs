@@ -24,7 +24,7 @@ public class FadeInFadeOut : MonoBehaviour {
 	/// </summary>
 	void Start () {	
 
-		StartCoroutine (CorgiTools.FadeImage (Fader, duration, new Color(0f, 0f, 0f, 0f)));
+		StartCoroutine (CorgiTools.FadeImage (Fader, duration, Color.clear));
 		StartCoroutine (ShewText(text1));
 
 	}
@@ -48,7 +48,7 @@ public class FadeInFadeOut : MonoBehaviour {
 
 		// The fade to black starts here, but the dialogue hides at once; ShowEnemy follows one
 		// second later.
-		StartCoroutine (CorgiTools.FadeImage (Fader, duration, new Color(0f, 0f, 0f, 1f)));
+		StartCoroutine (CorgiTools.FadeImage (Fader, duration, Color.black));
 
 		HeroDialogue.enabled = false;
 		Invoke ("ShowEnemy", 1f);
@@ -59,13 +59,13 @@ public class FadeInFadeOut : MonoBehaviour {
 	IEnumerator ShewText2 (string textString)  {
 
 		// Clears the fader again so the enemy line shows while it types.
-		StartCoroutine (CorgiTools.FadeImage (Fader, duration, new Color(0f, 0f, 0f, 0f)));
+		StartCoroutine (CorgiTools.FadeImage (Fader, duration, Color.clear));
 
 		foreach (char letter in textString.ToCharArray()) {  //gets each and every character
 			EnemyDialogue.text += letter;      //prints it on the screen
 			yield return new WaitForSeconds(0.1f);
 		}
-		StartCoroutine (CorgiTools.FadeImage (Fader, duration, new Color(0f, 0f, 0f, 1f)));
+		StartCoroutine (CorgiTools.FadeImage (Fader, duration, Color.black));
 		yield return new WaitForSeconds(duration);
 		Application.LoadLevel ("MainMenu");
 	}

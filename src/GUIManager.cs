@@ -51,7 +51,7 @@ public class GUIManager : MonoBehaviour {
 		PauseScreen.SetActive(false);
 		NextPanel.gameObject.SetActive(false);
 		// Shrinks NextPanel to zero scale almost at once, so NextMenu can grow it from nothing.
-		LeanTween.scale(NextPanel, new Vector3(0f,0f,0f), 0.001f);
+		LeanTween.scale(NextPanel, Vector3.zero, 0.001f);
 	}
 	
 	// Update is called once per frame
@@ -130,9 +130,9 @@ public class GUIManager : MonoBehaviour {
 	{
 		Fader.gameObject.SetActive(true);
 		if(state==true)
-			StartCoroutine(CorgiTools.FadeImage(Fader, duration, new Color(0f, 0f, 0f, 1f)));
+			StartCoroutine(CorgiTools.FadeImage(Fader, duration, Color.black));
 		else
-			StartCoroutine(CorgiTools.FadeImage(Fader, duration, new Color(0f, 0f, 0f, 0f)));
+			StartCoroutine(CorgiTools.FadeImage(Fader, duration, Color.clear));
 		
 	}
 	//Move the GUI in by putting it to start positions and moving it back to its original position
@@ -187,7 +187,7 @@ public class GUIManager : MonoBehaviour {
 	{
 		NextPanel.gameObject.SetActive(true);
 		// Grows the panel from the zero scale set in Start over one second.
-		LeanTween.scale(NextPanel, new Vector3(1f,1f,1f), 1f).setEase(LeanTweenType.easeInOutExpo);
+		LeanTween.scale(NextPanel, Vector3.one, 1f).setEase(LeanTweenType.easeInOutExpo);
 		NextScore.text = "Score : " + GM.Points;
 		NextBullets.text = "Bullets : " + GM.Bullets;
 		NextBomb.text = "Launchers : " + GM.Bombs;

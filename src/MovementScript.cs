@@ -33,11 +33,11 @@ public class MovementScript : MonoBehaviour
 
 		if (transform.localPosition.y > minLimit && moveUp)
 		{
-			transform.Translate(new Vector3(0, 1, 0) * -speed * Time.deltaTime);
+			transform.Translate(Vector3.up * -speed * Time.deltaTime);
 		}
 		else if(transform.localPosition.y <= maxLimit && !moveUp)
 		{
-			transform.Translate(new Vector3(0, 1, 0) * speed * Time.deltaTime);
+			transform.Translate(Vector3.up * speed * Time.deltaTime);
 		}
 	}
 

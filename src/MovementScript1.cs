@@ -32,11 +32,11 @@ public class MovementScript1 : MonoBehaviour
 
 		if (transform.localPosition.x > minLimit && moveLeft)
 		{
-			transform.Translate(new Vector3(1, 0, 0) * -speed * Time.deltaTime);
+			transform.Translate(Vector3.right * -speed * Time.deltaTime);
 		}
 		else if(transform.localPosition.x <= maxLimit && !moveLeft)
 		{
-			transform.Translate(new Vector3(1, 0, 0) * speed * Time.deltaTime);
+			transform.Translate(Vector3.right * speed * Time.deltaTime);
 		}
 	}
 
