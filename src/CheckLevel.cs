@@ -11,9 +11,6 @@ public class CheckLevel : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-        //Get Child Amount;
-        int childs = transform.childCount;
-
         // Expects the first ten children, in order, to be level entries that each have a
         // CanvasGroup.
         Levels.Add(transform.GetChild(0).GetComponent<CanvasGroup>());

@@ -151,17 +151,11 @@ public class GUIManager : MonoBehaviour {
 //move the gui out by putting it off screen and moving it away to make room for the pause screen.
 	private void MoveoutGUI()
 	{
-		Vector3 v1;
-		Vector3 v2;
-		Vector3 v3;
 		// The targets are off-screen positions based on the screen size. With Screen.height 1080
 		// the controls go to y -1080 and the HUD to y 1080.
-		v1 = new Vector3(BasicControlsOriginalPos.x, -Screen.height, BasicControlsOriginalPos.z);
-		v2 = new Vector3(Screen.width, PowerChoosersOriginalPos.y, PowerChoosersOriginalPos.z);
-		v3 = new Vector3(HUDOrignalPos.x, Screen.height, HUDOrignalPos.z);
-		LeanTween.move(BasicControls,v1, 0.3f).setEase(LeanTweenType.easeInOutExpo);
-		LeanTween.move(PowerChooser,v2, 0.3f).setEase(LeanTweenType.easeInOutExpo);
-		LeanTween.move(HUD,v3, 0.3f).setEase(LeanTweenType.easeInOutExpo);
+		LeanTween.move(BasicControls,new Vector3(BasicControlsOriginalPos.x, -Screen.height, BasicControlsOriginalPos.z), 0.3f).setEase(LeanTweenType.easeInOutExpo);
+		LeanTween.move(PowerChooser,new Vector3(Screen.width, PowerChoosersOriginalPos.y, PowerChoosersOriginalPos.z), 0.3f).setEase(LeanTweenType.easeInOutExpo);
+		LeanTween.move(HUD,new Vector3(HUDOrignalPos.x, Screen.height, HUDOrignalPos.z), 0.3f).setEase(LeanTweenType.easeInOutExpo);
 		PauseScreen.SetActive(true); 
 		PauseScreen.GetComponent<RectTransform>().localScale = Vector3.zero;
 		LeanTween.scale(PauseScreen.GetComponent<RectTransform>(),Vector3.one, 0.3f).setEase(LeanTweenType.easeInOutExpo);

@@ -16,9 +16,8 @@ public class LevelEnd : MonoBehaviour {
                 if (other.gameObject.tag == "Hero") {
 			// The level end is recorded first, then the ad is shown, then the fade starts.
 			GameObject.FindGameObjectWithTag("Manager").GetComponent<GameManager>().OnLevelEnd();
-			LevelManager _LevelManager = GameObject.FindGameObjectWithTag("Manager").GetComponent<LevelManager>();
 			AdManager._instance.ShowInterstitial();
-			_LevelManager.EnableFade();
+			GameObject.FindGameObjectWithTag("Manager").GetComponent<LevelManager>().EnableFade();
                 }
         }
 }

@@ -203,8 +203,7 @@ public class bl_GalleryItem : MonoBehaviour
             // 0.25 samples 0.75.
             m.SetTextureScale("_MainTex", new Vector2(-1, 1));
             m.SetTextureOffset("_MainTex", new Vector2(1, 0));
-            Color c = (m_Type == UGFType.Reflection) ? Color.white : Color.black;
-            m.color = c;
+            m.color = (m_Type == UGFType.Reflection) ? Color.white : Color.black;
             return m;
         }
     }
