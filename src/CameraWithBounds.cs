@@ -52,9 +52,9 @@ public class CameraWithBounds : MonoBehaviour
         
 
         // Half width is orthographicSize times aspect, for example 5 * 16/9 ≈ 8.9 units.
-        var _cameraHalfWidth = GetComponent<Camera>().orthographicSize * ((float)Screen.width / Screen.height);
+        var cameraHalfWidth = GetComponent<Camera>().orthographicSize * ((float)Screen.width / Screen.height);
 
-        x = Mathf.Clamp(x, _min.x + _cameraHalfWidth, _max.x - _cameraHalfWidth);
+        x = Mathf.Clamp(x, _min.x + cameraHalfWidth, _max.x - cameraHalfWidth);
         y = Mathf.Clamp(y, _min.y + GetComponent<Camera>().orthographicSize, _max.y - GetComponent<Camera>().orthographicSize);
 
         transform.position = new Vector3(x, y, transform.position.z);

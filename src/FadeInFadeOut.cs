@@ -13,11 +13,11 @@ public class FadeInFadeOut : MonoBehaviour {
 
 	public Text HeroDialogue;
 
-	string text1 = "I will find him....";
+	string heroText = "I will find him....";
 
 	public Text EnemyDialogue;
 
-	string text2 = "The journey of Revenge....";
+	string enemyText = "The journey of Revenge....";
 
 	/// <summary>
 	/// The fade to clear and the hero line's typing start together and run in parallel.
@@ -25,7 +25,7 @@ public class FadeInFadeOut : MonoBehaviour {
 	void Start () {	
 
 		StartCoroutine (CorgiTools.FadeImage (Fader, duration, Color.clear));
-		StartCoroutine (ShewText(text1));
+		StartCoroutine (ShowHeroText(heroText));
 
 	}
 
@@ -34,12 +34,12 @@ public class FadeInFadeOut : MonoBehaviour {
 	{
 		PlayerImage.enabled = false; // hide the player image
 
-		StartCoroutine (ShewText2(text2));
+		StartCoroutine (ShowEnemyText(enemyText));
 	}
 
 
 	//first Conversation Text
-	IEnumerator ShewText (string textString)  {
+	IEnumerator ShowHeroText (string textString)  {
 		// Adds one character every 0.1 s, so a 20-character line takes about 2 s.
 		foreach (char letter in textString.ToCharArray()) {  //gets each and every character
 			HeroDialogue.text += letter;      //prints it on the screen
@@ -56,7 +56,7 @@ public class FadeInFadeOut : MonoBehaviour {
 
 
 	//second conversation Text
-	IEnumerator ShewText2 (string textString)  {
+	IEnumerator ShowEnemyText (string textString)  {
 
 		// Clears the fader again so the enemy line shows while it types.
 		StartCoroutine (CorgiTools.FadeImage (Fader, duration, Color.clear));

@@ -62,12 +62,12 @@ public class PlatformerCharacter : MonoBehaviour
     {
         // These rays start 0.65 units below and above the pivot and reach 1 unit along
         // transform.right. Any ground-mask hit counts as a wall.
-        RaycastHit2D top = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y - 0.65f), transform.right, 1, m_WhatIsGround);
-        RaycastHit2D bot = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y + 0.65f), transform.right, 1, m_WhatIsGround);
+        RaycastHit2D bot = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y - 0.65f), transform.right, 1, m_WhatIsGround);
+        RaycastHit2D top = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y + 0.65f), transform.right, 1, m_WhatIsGround);
 
         // Shorter 0.5 unit rays point the other way, so a wall behind the hero also sets wallHit.
-        RaycastHit2D top1 = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y - 0.65f), -transform.right, 0.5f, m_WhatIsGround);
-        RaycastHit2D bot1 = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y + 0.65f), -transform.right, 0.5f, m_WhatIsGround);
+        RaycastHit2D bot1 = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y - 0.65f), -transform.right, 0.5f, m_WhatIsGround);
+        RaycastHit2D top1 = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y + 0.65f), -transform.right, 0.5f, m_WhatIsGround);
 
         if(top || bot)
         {
